@@ -38,16 +38,12 @@ namespace InnovatorPartBdc.BdcModel1{
             var userName = "admin";
             var userPassword = Innovator.ScalcMD5("<password>");
 
-            var innovator = IomFactory.CreateInnovator(null);
-
             var connection = IomFactory.CreateHttpServerConnection(serverUrl, database, userName, userPassword);
             var login = connection.Login();
             if (login.isError())
                 throw new SecurityException($"The requested login failed for user {userName}.");
 
-            innovator = IomFactory.CreateInnovator(connection);
-
-            return innovator;
+            return IomFactory.CreateInnovator(connection);
         }
 
         private static List<InnovatorPartEntity> ParseQueryResults(Item result)
